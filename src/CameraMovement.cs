@@ -31,6 +31,8 @@ public class CameraMovement : MonoBehaviour {
 		
 		//u pet varijablu se sprema transform peta
 		pet = GameObject.FindGameObjectWithTag("Player").transform;
+		
+		SetBgParallaxing();
 	}
 	
 	// Update is called once per frame
@@ -60,8 +62,7 @@ public class CameraMovement : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Start never calls this, so BgParallaxing's arrays stay null unless this runs before the
-	/// first Update.
+	/// Called from Start, so BgParallaxing's arrays are set before the first Update.
 	/// </summary>
 	void SetBgParallaxing()
 	{	

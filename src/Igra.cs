@@ -240,6 +240,9 @@ public class Igra : MonoBehaviour {
 		//vraća se bocu k peta
 		//otprilike svakih 30ak sec
 		InvokeRepeating("KreirajBocu", 30, 30);
+		
+		//red itema po paternu svakih 20 sec
+		InvokeRepeating("KreirajRedItema", 20, 20);
 	}
 	
 	public void Pauziraj(){
