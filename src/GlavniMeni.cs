@@ -36,8 +36,8 @@ public class GlavniMeni : MonoBehaviour {
 
 		PodesiMeniStats ();
 
-		// Subscribed once in Start; only btnPlay unsubscribes, so other exits leave this handler
-		// attached to the static event.
+		// Subscribed once in Start and removed in OnDestroy, so a menu that is left does not stay
+		// on the static event.
 		BtnClick.OnBtnClick += new BtnClick.OnBtnClickEventHandler (EvtOnBtnClick);
 
 		if (GameObject.Find ("AUDIO") != null) {
@@ -48,6 +48,10 @@ public class GlavniMeni : MonoBehaviour {
 		if (GameObject.Find("MENI_stats") != null) {
 			meniStatsAnim = GameObject.Find("MENI_stats").transform.GetComponent<Animator>();
 		}
+	}
+	
+	void OnDestroy () {
+		BtnClick.OnBtnClick -= new BtnClick.OnBtnClickEventHandler (EvtOnBtnClick);
 	}
 	
 	void EvtOnBtnClick(GameObject _button){

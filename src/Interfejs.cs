@@ -96,7 +96,7 @@ public class Interfejs : MonoBehaviour {
 		// Ignored while already paused, so Escape or a second tap cannot pause twice.
 		if(!igra.bZaustavi){
 				
-			txtPGameScore.text = igra.highScore.ToString ();
+			txtPGameScore.text = igra.poeni.ToString ();
 		
 			btnClicked = "pause";
 			animPauza.ResetTrigger("Sakrij");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,6 +59,8 @@ public class GameTests {
 		Assert.Equal("0", Get<TextMesh>("txtGamesPlayed").text);
 		Assert.Equal("0:00:00", Get<TextMesh>("txtPlayTime").text);
 		Assert.Equal("-", Get<TextMesh>("txtHSDate").text);
+		// the menu left for the splash no longer answers the buttons' event
+		Assert.Single(((Delegate)typeof(BtnClick).GetField("OnBtnClick", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList());
 	}
 
 	[Fact]
@@ -210,7 +213,7 @@ public class GameTests {
 		Transform item = GameObject.Find("IT_0").transform;
 		float vreme = igra.vreme, y = item.position.y;
 		Assert.Equal("Prikazi", Get<Animator>("MeniPauza").trigger);
-		Assert.Equal("7", Get<Text>("txtPGameScore").text);
+		Assert.Equal(igra.poeni.ToString(), Get<Text>("txtPGameScore").text);
 		Do("wait 20", "key escape");
 		Assert.False(Get<Button>("btnPause").interactable);
 		Assert.Equal(vreme, igra.vreme);

@@ -33,6 +33,7 @@ namespace UnityEngine {
 
 		public static void Destroy (Object o) {
 			GameObject g = (GameObject)o;
+			g.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList().ForEach(b => b.Call("OnDestroy"));
 			g.destroyed = true;
 			g.components.ForEach(c => c.destroyed = true);
 			Engine.objects.Remove(g);
