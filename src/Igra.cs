@@ -174,12 +174,9 @@ public class Igra : MonoBehaviour {
 		}
 		
 		if (pi == null) {
-			int _count = poolItemsList.Count;
-			string name = _count.ToString();
-			
 			GameObject _item = (GameObject) Instantiate (prefItem);
 			
-			_item.name =  "IT_" + name;
+			_item.name =  "IT_" + poolItemsList.Count;
 			
 			pi = new poolItem();
 			pi.item = _item;
