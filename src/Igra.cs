@@ -222,7 +222,7 @@ public class Igra : MonoBehaviour {
 		// Runs only on the first start: removes the prompt and starts the spawn loop, so resuming
 		// does not start a second loop.
 		if (vreme == 0) {
-			TAP_TILT.transform.position = new Vector3 (100, 100, 0);
+			TAP_TILT.transform.position = hidePos;
 			Destroy(TAP_TILT);
 			StartCoroutine (KreirajJedanItem ());
 			
